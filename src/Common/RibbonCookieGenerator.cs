@@ -1,0 +1,9 @@
+namespace EvnoTec.Windows
+{
+	[InternalUseOnly]
+    public interface ICookieGenerator
+    {
+        [InternalUseOnly]
+        string GenerateCookie(object obj);
+    }
+}

@@ -1,0 +1,60 @@
+using System;
+using EvnoTec.Private.Windows;
+
+namespace EvnoTec.Windows
+{
+    /// <summary>
+    /// A collection class hosts all RibbonItem.
+    /// </summary>
+    public class RibbonItemCollection : RibbonObservableCollection<RibbonItem>, ICloneable
+    {
+        /// <summary>
+        /// Creates a deep copy of a RibbonItemCollection or of a class inheriting RibbonItemCollection.
+        /// </summary>
+        /// <remarks>This method is particularly useful for creating a copy of a RibbonItemCollection or of a class in which its
+        /// CopyFrom method is overridden.</remarks>
+        /// <returns>A deep copy of a RibbonItemCollection.</returns>
+        [PublicApi]
+        public RibbonItemCollection Clone()
+        {
+            return ((ICloneable)this).Clone() as RibbonItemCollection;
+        }
+
+        internal RibbonItem Find(string id)
+        {
+            return RibbonUtil.FindItem(id, this);
+        }
+
+        object ICloneable.Clone()
+        {
+            RibbonItemCollection newCollection = Activator.CreateInstance(this.GetType()) as RibbonItemCollection;
+            newCollection.CopyFrom(this);
+            return newCollection;
+        }
+
+        /// <summary>
+        /// A deep copy of a source RibbonItemCollection.
+        /// </summary>
+        [PublicApi]
+        public void CopyFrom(RibbonItemCollection source)
+        {
+            this.Clear();
+            foreach (RibbonItem item in source.Items)
+            {
+                ICloneable cl = item as ICloneable;
+                if (cl != null)
+                {
+                    this.Add((RibbonItem)cl.Clone());
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// A collection class hosts RibbonCommandItem.
+    /// </summary>
+    [PublicApi]
+    public class RibbonCommandItemCollection : System.Collections.ObjectModel.ObservableCollection<RibbonCommandItem>
+    {
+    }
+}
