@@ -1,3 +1,5 @@
+using EvnoTec.Windows;
+
 namespace EvnoTec.Private.Windows
 {
     internal interface IContentResolver

@@ -37,7 +37,15 @@ namespace EvnoTec.Windows
         /// <summary>
         /// gallery display mode as a small button.
         /// </summary>
-        StandardButton
+        StandardButton,
+        /// <summary>
+        /// gallery display mode as a list only.
+        /// </summary>
+        ListOnly,
+        /// <summary>
+        /// default gallery display mode.
+        /// </summary>
+        Default
     }
 
     /// <summary>
@@ -46,6 +54,10 @@ namespace EvnoTec.Windows
     [PublicApi]
     public enum RibbonFoldPanelSize
     {
+        /// <summary>
+        /// no panel size
+        /// </summary>
+        None,
         /// <summary>
         /// small panel size
         /// </summary>
@@ -65,6 +77,7 @@ namespace EvnoTec.Windows
     {
         None,
         NoResize,
+        Collapse,
     }
 
     public enum RibbonRowPanelResizeStyle
@@ -73,7 +86,8 @@ namespace EvnoTec.Windows
         NeverHideText,
         NeverWrap,
         NeverShrink,
-        NoResize
+        NoResize,
+        Default
     }
     /// <summary>
     /// ribbon panel resize style.
@@ -113,7 +127,10 @@ namespace EvnoTec.Windows
         None = 0x0,
         RibbonFoldPanel = 0x2,
         RibbonRowPanel = 0x1,
-        RibbonFlowPanel = 0x4
+        RibbonFlowPanel = 0x4,
+        RibbonMenu = 0x8,
+        RibbonPanel = RibbonRowPanel | RibbonFoldPanel,
+        All = 0xF
     }
     [Flags]
     [InternalUseOnly]
@@ -157,7 +174,11 @@ namespace EvnoTec.Windows
         /// <summary>
         /// large item size
         /// </summary>
-        Large
+        Large,
+        /// <summary>
+        /// item size by the UI scale
+        /// </summary>
+        ByUIScale
     }
 
     [Flags]

@@ -26,7 +26,8 @@ namespace EvnoTec.Internal.Windows
     {
         None,
         RedFade,
-        GreenFade
+        GreenFade,
+        Default
     }
     [InternalUseOnly]
     public enum RibbonDock

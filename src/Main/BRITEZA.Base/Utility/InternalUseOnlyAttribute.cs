@@ -1,0 +1,13 @@
+using System;
+
+namespace EvnoTec.Windows
+{
+    /// <summary>
+    /// Functionalities marked with this attribute are for use within the product and are not for 3rd party
+    /// developers to use.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.All, Inherited = true, AllowMultiple = true)]
+    internal sealed class InternalUseOnlyAttribute : Attribute
+    {
+    }
+}
