@@ -711,7 +711,7 @@ namespace EvnoTec.Windows
         [InternalUseOnly]
         public void ResetHeight()
         {
-            
+            ClearValue(HeightProperty);
         }
 
         /// <summary>
@@ -728,6 +728,12 @@ namespace EvnoTec.Windows
         [PublicApi]
         public void ShowContextualTab(RibbonTab tab, Boolean mergedTab, Boolean activate)
         {
+            tab.IsMergedContextualTab = mergedTab;
+            tab.IsVisible = true;
+            if (activate)
+            {
+                tab.IsActive = true;
+            }
         }
 
         /// <summary>
@@ -805,7 +811,11 @@ namespace EvnoTec.Windows
         /// Declare if flyouts should be visiable or not.
         /// </summary>
         [PublicApi, DefaultValue(true)]
-        public bool AreFloatingPanelsVisible { get; set; }
+        public bool AreFloatingPanelsVisible
+        {
+            get { return mIsFloatingPanelsVisible; }
+            set { mIsFloatingPanelsVisible = value; }
+        }
 
         ICommand ICommandTarget.CommandHandlerInternal
         {
@@ -816,25 +826,48 @@ namespace EvnoTec.Windows
         /// Defines Auto Hide Rules.
         /// </summary>
         [InternalUseOnly]
-        public EvnoTec.Internal.Windows.RibbonAutoHideRule AutoHideRule { get; set; }
+        public EvnoTec.Internal.Windows.RibbonAutoHideRule AutoHideRule
+        {
+            get { return mRibbonAutoHideRule; }
+            set { mRibbonAutoHideRule = value; }
+        }
 
         /// <summary>
         /// Gets and sets CommandHandler.
         /// </summary>
         [InternalUseOnly, DefaultValue((string)null)]
-        public ICommand CommandHandler { get; set; }
+        public ICommand CommandHandler
+        {
+            get { return mCommandHandler; }
+            set
+            {
+                if (mCommandHandler != value)
+                {
+                    mCommandHandler = value;
+                    NotifyPropertyChanged(CommandHandlerPropertyName);
+                }
+            }
+        }
 
         /// <summary>
         /// Defines cache discard rule. 
         /// </summary>
         [DefaultValue(true), InternalUseOnly]
-        public Boolean DiscardCacheOnAutoHideModeChange { get; set; }
+        public Boolean DiscardCacheOnAutoHideModeChange
+        {
+            get { return mIsDiscardCacheWhenModeChange; }
+            set { mIsDiscardCacheWhenModeChange = value; }
+        }
 
         /// <summary>
         /// The dock position of Ribbon Control.
         /// </summary>
         [InternalUseOnly, DefaultValue(0)]
-        public RibbonDock Dock { get; set; }
+        public RibbonDock Dock
+        {
+            get { return (RibbonDock)GetValue(DockProperty); }
+            set { SetValue(DockProperty, value); }
+        }
 
         /// <summary>
         /// Gets and sets DragDropOption.
@@ -850,7 +883,11 @@ namespace EvnoTec.Windows
         /// Gets and sets EmptyRibbonBanner.
         /// </summary>
         [PrivateUseOnly]
-        public object EmptyRibbonBanner { get; set; }
+        public object EmptyRibbonBanner
+        {
+            get { return GetValue(EmptyRibbonBannerProperty); }
+            set { SetValue(EmptyRibbonBannerProperty, value); }
+        }
         
         /// <summary>
         /// Gets and sets IsAutoHideEnabledInVerticalOrientation.
@@ -864,7 +901,7 @@ namespace EvnoTec.Windows
 
         internal Boolean IsEmpty
         {
-            get { return false; }
+            get { return (Boolean)GetValue(IsEmptyProperty); }
             private set { SetValue(IsEmptyProperty, value); }
         }
 
@@ -907,7 +944,11 @@ namespace EvnoTec.Windows
         /// Gets and sets IsPopupPanelBarOpenInHidePanelBarMode.
         /// </summary>
         [PrivateUseOnly]
-        public Boolean IsPopupPanelBarOpenInHidePanelBarMode { get; set; }
+        public Boolean IsPopupPanelBarOpenInHidePanelBarMode
+        {
+            get { return (Boolean)GetValue(IsPopupPanelBarOpenInHidePanelBarModeProperty); }
+            set { SetValue(IsPopupPanelBarOpenInHidePanelBarModeProperty, value); }
+        }
 
         /// <summary>
         /// Gets and sets IsTabSwitchingEnabled.
@@ -964,13 +1005,21 @@ namespace EvnoTec.Windows
         /// Gets and sets LockMode.
         /// </summary>
         [DefaultValue(0), InternalUseOnly]
-        public RibbonLockModes LockMode { get; set; }
+        public RibbonLockModes LockMode
+        {
+            get { return (RibbonLockModes)GetValue(LockModeProperty); }
+            set { SetValue(LockModeProperty, value); }
+        }
 
         /// <summary>
         /// Gets and sets LockRibbonHeight.
         /// </summary>
         [DefaultValue(false), InternalUseOnly]
-        public Boolean LockRibbonHeight { get; set; }
+        public Boolean LockRibbonHeight
+        {
+            get { return mIsLockHeight; }
+            set { mIsLockHeight = value; }
+        }
 
         internal ICollectionView MergedContextualTabs
         {
@@ -982,7 +1031,11 @@ namespace EvnoTec.Windows
         /// Gets and sets MinimizeButtonSource.
         /// </summary>
         [PrivateUseOnly]
-        public RibbonMenuButton MinimizeButtonSource { get; set; }
+        public RibbonMenuButton MinimizeButtonSource
+        {
+            get { return mMenuButtonSource; }
+            set { mMenuButtonSource = value; }
+        }
 
         /// <summary>
         /// Gets and sets MinimizeFlyoutKeyTip.
@@ -1038,13 +1091,28 @@ namespace EvnoTec.Windows
         /// Gets and sets OverflowButtonKeyTip.
         /// </summary>
         [DefaultValue("X1"), PublicApi]
-        public String OverflowButtonKeyTip { get; set; }
+        public String OverflowButtonKeyTip
+        {
+            get { return mOverflowKeyTip; }
+            set
+            {
+                if (!String.Equals(value, mOverflowKeyTip) && !String.IsNullOrEmpty(value))
+                {
+                    mOverflowKeyTip = (value.Length <= 3) ? value : value.Substring(0, 3);
+                    this.NotifyPropertyChanged(OverflowButtonKeyTipPropertyName);
+                }
+            }
+        }
 
         /// <summary>
         /// Accesses the PanelBarMinHeight field.
         /// </summary>
         [InternalUseOnly, DefaultValue(0.0d)]
-        public Double PanelBarMinHeight { get; set; }
+        public Double PanelBarMinHeight
+        {
+            get { return (Double)GetValue(PanelBarMinHeightProperty); }
+            set { SetValue(PanelBarMinHeightProperty, value); }
+        }
 
         /// <summary>
         /// Gets RibbonOrientation.
@@ -1056,7 +1124,11 @@ namespace EvnoTec.Windows
         /// Gets and sets ShowPanelTitleInHorizontalRibbon.
         /// </summary>
         [DefaultValue(true), InternalUseOnly]
-        public Boolean ShowPanelTitleInHorizontalRibbon { get; set; }
+        public Boolean ShowPanelTitleInHorizontalRibbon
+        {
+            get { return (Boolean)GetValue(ShowPanelTitleInHorizontalRibbonProperty); }
+            set { SetValue(ShowPanelTitleInHorizontalRibbonProperty, value); }
+        }
 
         /// <summary>
         /// Gets and sets ShowPanelTitleInVerticalRibbon.

@@ -229,6 +229,8 @@ namespace EvnoTec.Windows
 
                 if (this.CurrentChanging != null)
                     this.CurrentChanging(this, args);
+
+                newItem = args.NewValue;
             }
 
             this.mCurrent = newItem;

@@ -324,7 +324,7 @@ namespace EvnoTec.Windows
         [PrivateUseOnly]
         public bool CanResizeWidth
         {
-            get { return false; }
+            get { return (ResizeStyle & RibbonItemResizeStyles.ResizeWidth) == RibbonItemResizeStyles.ResizeWidth; }
         }
 
         /// <summary>
@@ -333,7 +333,7 @@ namespace EvnoTec.Windows
         [PrivateUseOnly]
         public bool CanResizeHeightWithGrip
         {
-            get { return false; }
+            get { return (ResizeStyle & RibbonItemResizeStyles.ResizeHeight) == RibbonItemResizeStyles.ResizeHeight; }
         }
 
         /// <summary>

@@ -25,6 +25,24 @@ namespace EvnoTec.Windows
             return RibbonUtil.FindItem(id, this);
         }
 
+        /// <summary>
+        /// Inserts an item and initializes it once it is in the collection.
+        /// </summary>
+        protected override void InsertItem(int index, RibbonItem item)
+        {
+            base.InsertItem(index, item);
+            item?.Initialize();
+        }
+
+        /// <summary>
+        /// Replaces an item and initializes the new one once it is in the collection.
+        /// </summary>
+        protected override void SetItem(int index, RibbonItem item)
+        {
+            base.SetItem(index, item);
+            item?.Initialize();
+        }
+
         object ICloneable.Clone()
         {
             RibbonItemCollection newCollection = Activator.CreateInstance(this.GetType()) as RibbonItemCollection;
