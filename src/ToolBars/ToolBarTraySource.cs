@@ -94,7 +94,16 @@ namespace EvnoTec.Windows.ToolBars
         [InternalUseOnly]
         public virtual void CopyFrom(ToolBarTraySource toolBarTraySource)
         {
-
+            // No minimum is in force while the toolbars are replaced.
+            MinimumToolBarCount = -1;
+            MaximumToolBarCount = toolBarTraySource.MaximumToolBarCount;
+            ResizeStyle = toolBarTraySource.ResizeStyle;
+            Items.Clear();
+            foreach (ToolBarSource toolBar in toolBarTraySource.Items)
+            {
+                Items.Add(toolBar.Clone());
+            }
+            MinimumToolBarCount = toolBarTraySource.MinimumToolBarCount;
         }
 
         [InternalUseOnly]
@@ -157,7 +166,11 @@ namespace EvnoTec.Windows.ToolBars
         [InternalUseOnly]
         protected virtual void OnCanClearItems(object sender, ValidateItemEventArgs e)
         {
-
+            // A clear leaves no toolbar, fewer than any minimum above zero.
+            if (MinimumToolBarCount > 0)
+            {
+                HandleMinimumCountException(e);
+            }
         }
 
         [InternalUseOnly]
@@ -199,7 +212,10 @@ namespace EvnoTec.Windows.ToolBars
         [InternalUseOnly]
         protected virtual void OnCanRemoveItem(object sender, ValidateItemEventArgs e)
         {
-            
+            if ((MinimumToolBarCount != -1) && (this.Items.Count - 1 < MinimumToolBarCount))
+            {
+                HandleMinimumCountException(e);
+            }
         }
 
         [InternalUseOnly]
@@ -210,7 +226,9 @@ namespace EvnoTec.Windows.ToolBars
 
        	object ICloneable.Clone()
 		{
-		    return null;
+		    ToolBarTraySource copyObject = (ToolBarTraySource)Activator.CreateInstance(this.GetType());
+		    copyObject.CopyFrom(this);
+		    return copyObject;
 		}
         #endregion
         

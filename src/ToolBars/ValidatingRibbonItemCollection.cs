@@ -10,6 +10,9 @@ namespace EvnoTec.Windows.ToolBars
         [InternalUseOnly]
         protected override void MoveItem(int oldIndex, int newIndex)
         {
+            new ValidateItemEventArgs(this.Items[oldIndex], NotifyCollectionChangedAction.Move, newIndex)
+                .Validate(this, CanMoveItemEvent, "Cannot move the item to the specified index.");
+            base.MoveItem(oldIndex, newIndex);
         }
          #endregion
 
@@ -38,6 +41,9 @@ namespace EvnoTec.Windows.ToolBars
         [InternalUseOnly]
         protected override void SetItem(int index, RibbonItem item)
         {
+            new ValidateItemEventArgs(item, NotifyCollectionChangedAction.Replace, index)
+                .Validate(this, CanSetItemEvent, "Cannot set the specified item at the specified index.");
+            base.SetItem(index, item);
         }
     
         [InternalUseOnly]

@@ -56,6 +56,16 @@ namespace EvnoTec.Windows.ToolBars
         {
             if ((!IsValid) && (Exception != null)) throw Exception;
         }
+
+        /// <summary>
+        /// Raises the given validation event with these args; throws when a handler made them invalid.
+        /// </summary>
+        internal void Validate(object sender, EventHandler<ValidateItemEventArgs> handler, string message)
+        {
+            if (handler == null) return;
+            handler(sender, this);
+            if (!IsValid) throw Exception ?? new InvalidOperationException(message);
+        }
         #endregion
 
         #region private data members

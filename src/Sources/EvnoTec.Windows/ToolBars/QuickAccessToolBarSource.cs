@@ -13,6 +13,12 @@ namespace EvnoTec.Windows.ToolBars
         [PublicApi]
         public QuickAccessToolBarSource() 
         {
+            foreach (QuickAccessStandardCommands command in System.Enum.GetValues(typeof(QuickAccessStandardCommands)))
+            {
+                if (command != QuickAccessStandardCommands.None && command != QuickAccessStandardCommands.All
+                    && (this.DefaultCommands & command) == command)
+                    this.mDefCommandsDic[command] = new RibbonButton { Id = StandardCommandId(command), Text = command.ToString() };
+            }
             foreach (var item in this.mDefCommandsDic.Values)
             {
                 this.Items.Add(item);
@@ -94,6 +100,11 @@ namespace EvnoTec.Windows.ToolBars
         [PrivateUseOnly]
         public object GetObjectFromCookie(string cookie)
         {
+            foreach (RibbonItem item in this.Items)
+            {
+                if (item.Cookie == cookie)
+                    return item;
+            }
             return null;
         }
 
@@ -114,7 +125,9 @@ namespace EvnoTec.Windows.ToolBars
                 if (defComm == item)
                     throw new System.ArgumentException("item cannot have be a default command for the quick access toolbar");
             }
-            int realIndex = this.Items.IndexOf(this.mStandardItemsCollection[index]);
+            int realIndex = (index == this.mStandardItemsCollection.Count)
+                ? this.Items.Count
+                : this.Items.IndexOf(this.mStandardItemsCollection[index]);
             this.Items.Insert(realIndex, item);
             this.mStandardItemsCollection.Insert(index, item);
         }
@@ -127,7 +140,8 @@ namespace EvnoTec.Windows.ToolBars
         [PrivateUseOnly]
         public string GetCookieForObject(object obj)
         {
-            return null;
+            RibbonItem item = obj as RibbonItem;
+            return (null != item) ? item.Cookie : null;
         }
 
         #region Event Handlers
@@ -212,6 +226,9 @@ namespace EvnoTec.Windows.ToolBars
                     throw new System.ArgumentException("command id of newItem does not match id of existing standard item");
                 replaced = true;
                 newItem.IsVisible = item.IsVisible;
+                this.Items[this.Items.IndexOf(item)] = newItem;
+                this.mStandardItemsCollection[this.mStandardItemsCollection.IndexOf(item)] = newItem;
+                this.mDefCommandsDic[commandId] = newItem;
             }
             return replaced;
         }
@@ -304,7 +321,7 @@ namespace EvnoTec.Windows.ToolBars
         [PublicApi]
         public static string StandardCommandId(QuickAccessStandardCommands commandId)
         {
-            return null;
+            return "Id_QuickAccessToolBar" + commandId.ToString();
         }
 
         internal void ClearAllStandardItems()

@@ -4,6 +4,7 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Markup;
+using System.Xml.Linq;
 
 using EvnoTec.Internal.Windows.ToolBars;
 using EvnoTec.Private.Windows;
@@ -183,6 +184,14 @@ namespace EvnoTec.Windows.ToolBars
         [InternalUseOnly]
         public void LoadState(String xml)
         {
+            XElement state = XElement.Parse(xml);
+            this.IsVisible = (bool)state.Attribute(IsVisiblePropertyName);
+            foreach (XElement itemState in state.Elements(ItemStateElementName))
+            {
+                RibbonItem item = this.CustomizeVisibilityItems.Find((string)itemState.Attribute(RibbonItem.IdPropertyName));
+                if (null != item)
+                    item.IsVisible = (bool)itemState.Attribute(RibbonItem.IsVisiblePropertyName);
+            }
         }
 
         /// <summary>
@@ -227,8 +236,22 @@ namespace EvnoTec.Windows.ToolBars
         [InternalUseOnly]
         public string SaveState()
         {
-            return null;
+            XElement state = new XElement(ToolBarStateElementName);
+            state.SetAttributeValue(IdPropertyName, this.Id);
+            state.SetAttributeValue(IsVisiblePropertyName, this.IsVisible);
+            foreach (RibbonItem item in this.CustomizeVisibilityItems)
+            {
+                if (!String.IsNullOrEmpty(item.Id))
+                    state.Add(new XElement(ItemStateElementName,
+                                           new XAttribute(RibbonItem.IdPropertyName, item.Id),
+                                           new XAttribute(RibbonItem.IsVisiblePropertyName, item.IsVisible)));
+            }
+            return state.ToString();
         }
+
+        // The element names of the toolbar's xml state.
+        private const string ToolBarStateElementName = "ToolBar";
+        private const string ItemStateElementName = "Item";
 
         [InternalUseOnly]
         object System.ICloneable.Clone()

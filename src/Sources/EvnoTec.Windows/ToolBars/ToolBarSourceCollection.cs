@@ -64,13 +64,65 @@ namespace EvnoTec.Windows.ToolBars
         }
 
         /// <summary>
+        /// Removes all items from the collection. Validation checks are performed before the items are removed.
+        /// </summary>
+        [InternalUseOnly]
+        protected override void ClearItems()
+        {
+            new ValidateItemEventArgs(this.Items, NotifyCollectionChangedAction.Reset)
+                .Validate(this, this.CanClearItemsEvent, "Cannot clear the collection");
+            base.ClearItems();
+        }
+
+        /// <summary>
+        /// Moves an item to another index. Validation checks are performed before the item is moved.
+        /// </summary>
+        /// <param name="oldIndex">The index of the item to move.</param>
+        /// <param name="newIndex">The index to move the item to.</param>
+        [InternalUseOnly]
+        protected override void MoveItem(int oldIndex, int newIndex)
+        {
+            new ValidateItemEventArgs(this.Items[oldIndex], NotifyCollectionChangedAction.Move, newIndex)
+                .Validate(this, this.CanMoveItemEvent, "Cannot move the item to the specified index.");
+            base.MoveItem(oldIndex, newIndex);
+        }
+
+        /// <summary>
+        /// Removes the item at the given index. Validation checks are performed before the item is removed.
+        /// </summary>
+        /// <param name="index">The index of the item to remove.</param>
+        [InternalUseOnly]
+        protected override void RemoveItem(int index)
+        {
+            new ValidateItemEventArgs(this.Items[index], NotifyCollectionChangedAction.Remove, index)
+                .Validate(this, this.CanRemoveItemEvent, "Cannot remove the item at the specified index.");
+            base.RemoveItem(index);
+        }
+
+        /// <summary>
+        /// Replaces the item at the given index. Validation checks are performed before the item is set.
+        /// </summary>
+        /// <param name="index">The index of the item to replace.</param>
+        /// <param name="item">The new item.</param>
+        [InternalUseOnly]
+        protected override void SetItem(int index, ToolBarSource item)
+        {
+            new ValidateItemEventArgs(item, NotifyCollectionChangedAction.Replace, index)
+                .Validate(this, this.CanSetItemEvent, "Cannot set the specified item at the specified index.");
+            base.SetItem(index, item);
+        }
+
+        /// <summary>
         /// Creates a clone of this collection.
         /// </summary>
         /// <returns>The cloned collection.</returns>
         [InternalUseOnly]
         public object Clone()
         {
-            return null;
+            ToolBarSourceCollection collection = new ToolBarSourceCollection();
+            foreach (ToolBarSource source in this.Items)
+                collection.Add(source.Clone());
+            return collection;
         }
 
         /// <summary>
