@@ -12,6 +12,10 @@ namespace EvnoTec.Windows
         // The command of this combo
         private ICommand mCommandHandler;
 
+        /// <summary>
+        /// Copies the properties of given source ribbon combo
+        /// </summary>
+        /// <param name="source">Source ribbon item</param>
         [PublicApi]
         public override void CopyFrom(RibbonItem source)
         {
