@@ -378,7 +378,7 @@ namespace EvnoTec.Windows
                 if (mTabTag == value)
                     return;
                 mTabTag = value;
-                return;
+                NotifyPropertyChanged(TagPropertyName);
             }
         }
 
