@@ -552,14 +552,14 @@ namespace EvnoTec.Windows
         
         private void Panels_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            IList<RibbonPanel> oldItems = e.OldItems as IList<RibbonPanel>;
+            System.Collections.IList oldItems = e.OldItems;
             if (oldItems == null &&
                 e is RibbonNotifyCollectionChangedEventArgs ribbonNotifyCollectionChangedEventArgs)
-                oldItems = ribbonNotifyCollectionChangedEventArgs.ResetItems as IList<RibbonPanel>;
+                oldItems = ribbonNotifyCollectionChangedEventArgs.ResetItems;
 
             if (oldItems != null)
             {
-                foreach (var oldPanel in oldItems)
+                foreach (RibbonPanel oldPanel in oldItems)
                 {
                     if (oldPanel.Tab != this)
                         continue;
