@@ -60,7 +60,8 @@ namespace EvnoTec.Windows
                 if (IsChecked == value)
                     return;
                 base.IsChecked = value;
-                CheckState = value;
+                if ((CheckState == true) != value)
+                    CheckState = value;
             }
         }
 
