@@ -250,8 +250,8 @@ namespace EvnoTec.Windows
                     this.Items.Add(child);
                 }
 
-                this.Current = src.Current;
                 this.IsSynchronizedWithCurrentItem = src.IsSynchronizedWithCurrentItem;
+                this.Current = src.Current;
                 this.IsSplit = src.IsSplit;
                 this.IsGrouping = src.IsGrouping;
                 this.ListButtonStyle = src.ListButtonStyle;
