@@ -164,13 +164,13 @@ namespace EvnoTec.Windows
 
             if (source is not RibbonRowPanel sourceRobbonRowPanel)
                 return;
-            Items.Clear();
+            mItemsCollection.Clear();
             foreach (RibbonItem sourceItem in sourceRobbonRowPanel.Items)
             {
                 ICloneable cloneableItem = sourceItem;
                 if (cloneableItem != null)
                 {
-                    Items.Add((RibbonItem)cloneableItem.Clone());
+                    mItemsCollection.Add((RibbonItem)cloneableItem.Clone());
                 }
             }
         }
