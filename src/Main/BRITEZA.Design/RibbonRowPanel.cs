@@ -129,7 +129,10 @@ namespace EvnoTec.Windows
                         throw new InvalidOperationException(item.GetType() + " is not supported in RibbonRowPanel.Items collection.");
                     if (item is not RibbonRowPanel innerPanel)
                         continue;
-                    ++mRowPanelNumber;
+                    var handlers = innerPanel.ItemsChanged;
+                    innerPanel.ItemsChanged -= SubRowPanel_ItemsChanged; // a sub row panel is checked again on each change: hook it once
+                    if (innerPanel.ItemsChanged == handlers)
+                        ++mRowPanelNumber;
                     innerPanel.ItemsChanged += SubRowPanel_ItemsChanged;
                     CheckNewItems(innerPanel.Items);
                 }
