@@ -62,17 +62,29 @@ namespace EvnoTec.Windows
 
         private void CoerceFoldPanelSize()
         {
-            if (mMinPanelSize > mMaxPanelSize)
+            // The sizes may be set in any order, as in markup: they are checked once the panel is initialized.
+            if (IsInitialized && mMinPanelSize > mMaxPanelSize)
             {
                 throw new InvalidOperationException("MaxSize can't be smaller than MinSize.");
             }
-            if (mDefPanelSize > mMaxPanelSize || mDefPanelSize < mMinPanelSize)
+            if (IsInitialized && (mDefPanelSize > mMaxPanelSize || mDefPanelSize < mMinPanelSize))
             {
                 throw new InvalidOperationException("DefaultSize can't be smaller than MinSize nor larger than MaxSize.");
             }
 
             // force panel re-collapse
             RaiseItemsChanged();
+        }
+
+        /// <summary>
+        /// Checks the sizes that were set before the panel was initialized.
+        /// </summary>
+        [PrivateUseOnly]
+        protected override void OnInitialized(object sender, EventArgs e)
+        {
+            base.OnInitialized(sender, e);
+            IsInitialized = true;
+            CoerceFoldPanelSize();
         }
         #endregion
 
