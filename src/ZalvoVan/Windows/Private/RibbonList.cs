@@ -234,6 +234,7 @@ namespace EvnoTec.Windows
             }
 
             this.mCurrent = newItem;
+            this.NotifyPropertyChanged(CurrentPropertyName);
 
             if (this.IsInitialized)
             {

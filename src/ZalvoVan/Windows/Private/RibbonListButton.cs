@@ -400,6 +400,7 @@ namespace EvnoTec.Windows
             }
 
             this.mCurrentItem = FindItem(newRibbonItemValue);
+            this.NotifyPropertyChanged(CurrentPropertyName);
 
             if (this.IsInitialized)
             {
