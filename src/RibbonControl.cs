@@ -410,12 +410,12 @@ namespace EvnoTec.Windows
         /// <summary>
         /// Item size.
         /// </summary>
-        private RibbonItemSize? mnSize = RibbonItemSize.Standard;
+        private RibbonItemSize? mItemSize = RibbonItemSize.Standard;
 
         /// <summary>
         /// Item orientation.
         /// </summary>
-        private Orientation? mOrientation = Orientation.Horizontal;
+        private Orientation? mItemOrientation = Orientation.Horizontal;
 
         /// <summary>
         /// Determines if the host is WPF.
@@ -749,16 +749,16 @@ namespace EvnoTec.Windows
             }
             if (oldItems != null)
             {
-                foreach (RibbonTab tab in oldItems)
+                foreach (RibbonTab oldTab in oldItems)
                 {
-                    tab.RibbonControl = null;
+                    oldTab.RibbonControl = null;
                 }
             }
             if (e.NewItems != null)
             {
-                foreach (RibbonTab tab2 in e.NewItems)
+                foreach (RibbonTab newTab in e.NewItems)
                 {
-                    tab2.RibbonControl = this;
+                    newTab.RibbonControl = this;
                 }
             }
 
@@ -973,12 +973,12 @@ namespace EvnoTec.Windows
         [DefaultValue((string)null), InternalUseOnly]
         public Orientation? ItemOrientation
         {
-            get { return mOrientation; }
+            get { return mItemOrientation; }
             set
             {
-                if (mOrientation != value)
+                if (mItemOrientation != value)
                 {
-                    mOrientation = value;
+                    mItemOrientation = value;
                     NotifyPropertyChanged(ItemOrientationPropertyName);
                 }
             }
@@ -990,12 +990,12 @@ namespace EvnoTec.Windows
         [DefaultValue((string)null), InternalUseOnly]
         public RibbonItemSize? ItemSize
         {
-            get { return mnSize; }
+            get { return mItemSize; }
             set
             {
-                if (mnSize != value)
+                if (mItemSize != value)
                 {
-                    mnSize = value;
+                    mItemSize = value;
                     NotifyPropertyChanged(ItemSizePropertyName);
                 }
             }

@@ -59,10 +59,10 @@ namespace EvnoTec.Windows
             this.Clear();
             foreach (RibbonItem item in source.Items)
             {
-                ICloneable cl = item as ICloneable;
-                if (cl != null)
+                ICloneable cloneableItem = item as ICloneable;
+                if (cloneableItem != null)
                 {
-                    this.Add((RibbonItem)cl.Clone());
+                    this.Add((RibbonItem)cloneableItem.Clone());
                 }
             }
         }

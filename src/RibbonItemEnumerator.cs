@@ -9,7 +9,7 @@ namespace EvnoTec.Windows
     /// </summary>
     public class RibbonItemEnumerator : IEnumerator<RibbonItem>, IDisposable
     {
-        int mItem = -1;     // used by mItemsCollection
+        int mItemIndex = -1;     // used by mItemsCollection
         Nullable<int> mBreakIndex = null;
         RibbonItemEnumerator mSubPanelEnum;
         RibbonItemCollection mItemsCollection;
@@ -67,15 +67,15 @@ namespace EvnoTec.Windows
                     return false;
                 }
 
-                RibbonItem crtItem = Current;
-                if (crtItem == null)
+                RibbonItem currentItem = Current;
+                if (currentItem == null)
                 {
                     return false;
                 }
 
-                if (crtItem is RibbonRowPanel)
+                if (currentItem is RibbonRowPanel)
                 {
-                    mSubPanelEnum = (crtItem as RibbonRowPanel).GetItemEnumerator();
+                    mSubPanelEnum = (currentItem as RibbonRowPanel).GetItemEnumerator();
                     if (mSubPanelEnum.MoveNext())
                     {
                         break;
@@ -99,15 +99,15 @@ namespace EvnoTec.Windows
             {
                 return false;
             }
-            if (mItem < 0)
+            if (mItemIndex < 0)
             {
-                mItem = 0;
+                mItemIndex = 0;
             }
             else
             {
-                mItem++;
+                mItemIndex++;
             }
-            if (mItem >= mItemsCollection.Count)
+            if (mItemIndex >= mItemsCollection.Count)
             {
                 return false;
             }
@@ -120,7 +120,7 @@ namespace EvnoTec.Windows
         [PublicApi]
         public void Reset()
         {
-            mItem = -1;
+            mItemIndex = -1;
         }
 
         object System.Collections.IEnumerator.Current
@@ -145,11 +145,11 @@ namespace EvnoTec.Windows
                 {
                     return null;
                 }
-                else if (mItem >= mItemsCollection.Count)
+                else if (mItemIndex >= mItemsCollection.Count)
                 {
                     throw new InvalidOperationException("MoveNext was not called" + " or panel source may have been modified in the middle of enumeration");
                 }
-                return mItemsCollection[mItem];
+                return mItemsCollection[mItemIndex];
             }
         }
 

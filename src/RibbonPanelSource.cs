@@ -348,10 +348,10 @@ namespace EvnoTec.Windows
             this.Items.Clear();
             foreach (RibbonItem item in source.Items)
             {
-                var clone = item as ICloneable;
+                var cloneableItem = item as ICloneable;
                 
-                if (clone != null)
-                    this.Items.Add((RibbonItem)clone.Clone());
+                if (cloneableItem != null)
+                    this.Items.Add((RibbonItem)cloneableItem.Clone());
             }
         }
 

@@ -165,10 +165,10 @@ namespace EvnoTec.Windows
         {
             base.CopyFrom(source);
 
-            if (source is not RibbonRowPanel sourceRobbonRowPanel)
+            if (source is not RibbonRowPanel sourceRowPanel)
                 return;
             mItemsCollection.Clear();
-            foreach (RibbonItem sourceItem in sourceRobbonRowPanel.Items)
+            foreach (RibbonItem sourceItem in sourceRowPanel.Items)
             {
                 ICloneable cloneableItem = sourceItem;
                 if (cloneableItem != null)

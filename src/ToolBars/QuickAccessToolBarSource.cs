@@ -60,22 +60,22 @@ namespace EvnoTec.Windows.ToolBars
             this.mbInCopy = true;
             base.CopyFrom(toolBarSource);
             this.mbInCopy = false;
-            QuickAccessToolBarSource qatSorce = toolBarSource as QuickAccessToolBarSource;
-            if (null != qatSorce)
+            QuickAccessToolBarSource qatSource = toolBarSource as QuickAccessToolBarSource;
+            if (null != qatSource)
             {
-                this.DefaultCommands = qatSorce.DefaultCommands;
-                this.IsMenuBarVisible = qatSorce.IsMenuBarVisible;
-                this.CopyCollection(this.mStandardItemsCollection, qatSorce.mStandardItemsCollection);
-                this.CopyCollection(this.mDefCommandsDic, qatSorce.mDefCommandsDic);
+                this.DefaultCommands = qatSource.DefaultCommands;
+                this.IsMenuBarVisible = qatSource.IsMenuBarVisible;
+                this.CopyCollection(this.mStandardItemsCollection, qatSource.mStandardItemsCollection);
+                this.CopyCollection(this.mDefCommandsDic, qatSource.mDefCommandsDic);
             }
         }
 
         private void CopyCollection(Dictionary<QuickAccessStandardCommands, RibbonItem> target, Dictionary<QuickAccessStandardCommands, RibbonItem> source)
         {
             target.Clear();
-            foreach (var keyVal in source.Keys)
+            foreach (var key in source.Keys)
             {
-                target.Add(keyVal, source[keyVal]);
+                target.Add(key, source[key]);
             }
         }
 
@@ -241,10 +241,10 @@ namespace EvnoTec.Windows.ToolBars
         [InternalUseOnly]
         public void SetStandardCommand(QuickAccessStandardCommands commandId, ICommand command)
         {
-            RibbonCommandItem rac = this.FindStandardCommand(commandId) as RibbonCommandItem;
-            if(null == rac)
+            RibbonCommandItem commandItem = this.FindStandardCommand(commandId) as RibbonCommandItem;
+            if(null == commandItem)
                 throw new System.ArgumentException("Standard command item cannot be found", "commandId");
-            rac.CommandHandler = command;
+            commandItem.CommandHandler = command;
         } 
         #region Properties
         [PublicApi]
@@ -372,8 +372,8 @@ namespace EvnoTec.Windows.ToolBars
         [PublicApi]
         public QuickAccessToolBarTraySource() : base(1, 0)
         {
-            QuickAccessToolBarSource qabSource = new QuickAccessToolBarSource();
-            this.Items.Add(qabSource);
+            QuickAccessToolBarSource qatSource = new QuickAccessToolBarSource();
+            this.Items.Add(qatSource);
         }
 
         /// <summary>

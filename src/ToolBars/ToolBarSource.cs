@@ -19,7 +19,7 @@ namespace EvnoTec.Windows.ToolBars
     [ContentProperty("Items")]
     public partial class ToolBarSource : System.ICloneable, IToolBarCustomization, INotifyPropertyChanged
     {
-        private RibbonItem mRibbonItem;
+        private RibbonItem mMenuTargetRibbonItem;
         private int mBarResizePriority = 0;
         private string mBarCustomizeCaption = null;
         private bool mIsKeyTipsSupport = false;
@@ -103,7 +103,7 @@ namespace EvnoTec.Windows.ToolBars
         [PrivateUseOnly]
         public virtual void ClearMenuTargetItem()
         {
-            this.mRibbonItem = null;
+            this.mMenuTargetRibbonItem = null;
         }
 
         /// <summary>
@@ -896,7 +896,7 @@ namespace EvnoTec.Windows.ToolBars
         {
             get
             {
-                return this.mRibbonItem;
+                return this.mMenuTargetRibbonItem;
             }
         }
         #endregion

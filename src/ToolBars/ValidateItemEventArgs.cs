@@ -28,7 +28,7 @@ namespace EvnoTec.Windows.ToolBars
         [InternalUseOnly]
         public object Item
         {
-            get{return mObj;}
+            get{return mItem;}
         }
         #endregion
 
@@ -38,7 +38,7 @@ namespace EvnoTec.Windows.ToolBars
         {
             mIndex = -1;
             mIsValid = true;
-            mObj = item;
+            mItem = item;
             mCollectionChangeAction = action;
         }
 
@@ -71,7 +71,7 @@ namespace EvnoTec.Windows.ToolBars
         #region private data members
         private bool mIsValid;
         private Exception mException;
-        private object mObj;
+        private object mItem;
         private int mIndex;
         private NotifyCollectionChangedAction mCollectionChangeAction;
         #endregion
