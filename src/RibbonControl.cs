@@ -782,7 +782,7 @@ namespace EvnoTec.Windows
         /// <summary>
         /// The currently active tab.
         /// </summary>
-        [PublicApi, DefaultValue((string)null)]
+        [PublicApi, DefaultValue(null)]
         public RibbonTab ActiveTab
         {
             get { return mActiveRibbonTab; }
@@ -835,7 +835,7 @@ namespace EvnoTec.Windows
         /// <summary>
         /// Gets and sets CommandHandler.
         /// </summary>
-        [InternalUseOnly, DefaultValue((string)null)]
+        [InternalUseOnly, DefaultValue(null)]
         public ICommand CommandHandler
         {
             get { return mCommandHandler; }
@@ -970,7 +970,7 @@ namespace EvnoTec.Windows
         /// <summary>
         /// Gets and sets ItemOrientation.
         /// </summary>
-        [DefaultValue((string)null), InternalUseOnly]
+        [DefaultValue(null), InternalUseOnly]
         public Orientation? ItemOrientation
         {
             get { return mItemOrientation; }
@@ -987,7 +987,7 @@ namespace EvnoTec.Windows
         /// <summary>
         /// Gets and sets ItemSize.
         /// </summary>
-        [DefaultValue((string)null), InternalUseOnly]
+        [DefaultValue(null), InternalUseOnly]
         public RibbonItemSize? ItemSize
         {
             get { return mItemSize; }
@@ -1074,7 +1074,7 @@ namespace EvnoTec.Windows
         /// <summary>
         /// Gets and sets NullableIsItemTextVisible.
         /// </summary>
-        [InternalUseOnly, DefaultValue((string)null)]
+        [InternalUseOnly, DefaultValue(null)]
         public bool? NullableIsItemTextVisible { get; set; }
 
         /// <summary>

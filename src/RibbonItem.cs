@@ -613,10 +613,9 @@ namespace EvnoTec.Windows
             }
             set
             {
-                string newKeyTip = value;
-                if (newKeyTip != null && mItemKeyTip != value)
+                if (value != null && mItemKeyTip != value)
                 {
-                    mItemKeyTip = (newKeyTip.Length <= 3) ? newKeyTip : newKeyTip.Substring(0, 3);
+                    mItemKeyTip = (value.Length <= 3) ? value : value.Substring(0, 3);
                     NotifyPropertyChanged(RibbonItem.KeyTipPropertyName);
                 }
             }

@@ -76,8 +76,7 @@ namespace EvnoTec.Windows
             {
                 if (mCurrent != value)
                 {
-                    var old = mCurrent;
-                    this.SetCurrentInternal(old, value);
+                    this.SetCurrentInternal(mCurrent, value);
                 }
             }
         }

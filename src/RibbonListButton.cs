@@ -89,8 +89,7 @@ namespace EvnoTec.Windows
             {
                 if (this.mCurrentItem != value && this.IsSynchronizedWithCurrentItem && !(value is RibbonSeparator))
                 {
-                    var old = this.mCurrentItem;
-                    this.SetCurrentInternal(old, value);
+                    this.SetCurrentInternal(this.mCurrentItem, value);
                 }
             }
         }

@@ -212,15 +212,14 @@ namespace EvnoTec.Windows
             get { return this.mSourceKeyTip; }
             set
             {
-                string newValue = value;
-                if (newValue != null)
+                if (value != null)
                 {
                     if (this.mSourceKeyTip != value)
                     {
                         this.mSourceKeyTip = 
-                            newValue.Length <= 3
-                            ? newValue
-                            : newValue.Substring(0, 3);
+                            value.Length <= 3
+                            ? value
+                            : value.Substring(0, 3);
 
                         this.NotifyPropertyChanged(KeyTipPropertyName);
                     }

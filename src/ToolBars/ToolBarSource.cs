@@ -351,7 +351,7 @@ namespace EvnoTec.Windows.ToolBars
         /// Gets or sets the Id.
         /// </summary>
         [InternalUseOnly]
-        [DefaultValue((String)null)]
+        [DefaultValue(null)]
         public String Id
         {
             get { return this.mSourceId; }
@@ -766,7 +766,7 @@ namespace EvnoTec.Windows.ToolBars
         /// Gets or sets the custom caption that is used for the dropdown popup when the user right clicks on the toolbar.
         /// </summary>
         [InternalUseOnly]
-        [DefaultValue((String)null)]
+        [DefaultValue(null)]
         public virtual string CustomizeCaption
         {
             get { return this.mBarCustomizeCaption; }
