@@ -53,7 +53,7 @@ namespace EvnoTec.Windows
         {
             base.CheckOldItems(oldItems);
 
-            if (oldItems != null && oldItems != null && oldItems.Count > 0
+            if (oldItems != null && oldItems.Count > 0
                 && this.Items.Count < 2)
             {
                 throw new InvalidOperationException("RibbonFoldPanel should contain at least two buttons.");
