@@ -7,7 +7,7 @@ using System.Windows.Markup;
 namespace EvnoTec.Windows
 {
     /// <summary>
-    /// RibbonFoldPanel class used to be a sub-panel in QVAR bar.
+    /// RibbonFoldPanel class is used as a sub-panel in a ribbon panel.
     /// Sub-panel can be expanded or collapsed based on available panel size.
     /// </summary>
     [PublicApi]

@@ -9,7 +9,7 @@ using System.Windows.Markup;
 namespace EvnoTec.Windows
 {
     /// <summary>
-    /// The control for building user interface, The item GDP - Galleries Data Panel in DMH
+    /// The control for building user interface: a gallery of items in a ribbon panel.
     /// </summary>
     [PublicApi]
     public class RibbonGallery : RibbonCombo

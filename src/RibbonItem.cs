@@ -14,7 +14,7 @@ namespace EvnoTec.Windows
     public class RibbonItem : ICloneable, IRibbonContentUid, INotifyPropertyChanged, IWeakEventListener
     {
         #region Class Fields and Properties
-        double mItemHeight = Double.NaN;                    // RibbinItem.Height
+        double mItemHeight = Double.NaN;                    // RibbonItem.Height
         double mMaxItemHeight = Double.PositiveInfinity;    // RibbonItem.MaxHeight
         double mMinItemHeight;                              // RibbonItem.MinHeight
         double mMinItemWidth = kDefaultMinWidth;            // RibbonItem.MinWidth
@@ -24,7 +24,7 @@ namespace EvnoTec.Windows
 
         string               mDescStr;                    // RibbonItem.Description
         string               mGroupName;                  // RibbonItem.GroupName
-        string               mHelpTopic;                  // RibbonItem.HelpStr
+        string               mHelpTopic;                  // RibbonItem.HelpTopic
         string               mItemId;                     // RibbonItem.Id
         string               mItemKeyTip;                 // RibbonItem.KeyTip
         string               mItemName;                   // RibbonItem.Name
@@ -42,7 +42,7 @@ namespace EvnoTec.Windows
         bool                mIsEnable = true;               // RibbonItem.IsEnabled
         bool                mIsInitialized;                 // RibbonItem.IsInitialized
         bool                mIsShowImage = true;            // RibbonItem.ShowImage
-        bool                mIsShowText;                    // RibbonItem.IsTextVisibled
+        bool                mIsShowText;                    // RibbonItem.ShowText
         bool                mIsShowTipWhenDisabled = true;  // RibbonItem.ShowToolTipOnDisabled
         bool                mIsToolTipEnable = true;        // RibbonItem.IsToolTipEnabled
         bool                mIsVisible = true;              // RibbonItem.IsVisible
@@ -285,7 +285,7 @@ namespace EvnoTec.Windows
         }
 
         /// <summary>
-        /// UC.UI使用该属性来为控件设置AutomationName
+        /// UI使用该属性来为控件设置AutomationName
         /// </summary>
         [PrivateUseOnly, DefaultValue(null)]
         public string AutomationName
