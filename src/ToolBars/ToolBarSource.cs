@@ -122,7 +122,8 @@ namespace EvnoTec.Windows.ToolBars
         private void Commands_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             if (((e.Action == NotifyCollectionChangedAction.Add) && (null != this.mCommandsCollection) && (this.mCommandsCollection.Count == 1))
-              || ((e.Action == NotifyCollectionChangedAction.Remove) && (null != this.mCommandsCollection) && (this.mCommandsCollection.Count == 0)))
+              || ((e.Action == NotifyCollectionChangedAction.Remove) && (null != this.mCommandsCollection) && (this.mCommandsCollection.Count == 0))
+              || (e.Action == NotifyCollectionChangedAction.Reset))
             {
                 this.NotifyPropertyChanged("IsCustomizeButtonVisible");
             }
@@ -152,6 +153,8 @@ namespace EvnoTec.Windows.ToolBars
                 this.IsEnabled = toolBarSource.IsEnabled;
                 this.IsVisible = toolBarSource.IsVisible;
                 this.Height = toolBarSource.Height;
+                // No maximum is in force while the minimum is copied.
+                this.MaximumWidth = Double.PositiveInfinity;
                 this.MinimumWidth = toolBarSource.MinimumWidth;
                 this.MaximumWidth = toolBarSource.MaximumWidth;
                 this.CurrentWidth = toolBarSource.CurrentWidth;
@@ -163,6 +166,8 @@ namespace EvnoTec.Windows.ToolBars
                 this.CustomizeCommand = toolBarSource.CustomizeCommand;
                 this.AreKeyTipsSupported = toolBarSource.AreKeyTipsSupported;
                 this.AreCustomizeVisibilityItemPositionsFixed = toolBarSource.AreCustomizeVisibilityItemPositionsFixed;
+                this.MarginThickness = toolBarSource.MarginThickness;
+                this.BorderThickness = toolBarSource.BorderThickness;
                 this.CopyCollection(this.Items, toolBarSource.Items);
                 this.CopyCollection(this.CustomizeCommands, toolBarSource.CustomizeCommands);
             }
@@ -171,7 +176,8 @@ namespace EvnoTec.Windows.ToolBars
         private void Items_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             if (((e.Action == NotifyCollectionChangedAction.Add) && (null != this.mItemsCollection) && (this.mItemsCollection.Count == 1))
-              || ((e.Action == NotifyCollectionChangedAction.Remove) && (null != this.mItemsCollection) && (this.mItemsCollection.Count == 0)))
+              || ((e.Action == NotifyCollectionChangedAction.Remove) && (null != this.mItemsCollection) && (this.mItemsCollection.Count == 0))
+              || (e.Action == NotifyCollectionChangedAction.Reset))
             {
                 this.NotifyPropertyChanged("IsCustomizeButtonVisible");
             }
@@ -280,7 +286,25 @@ namespace EvnoTec.Windows.ToolBars
             {
                 if (this.mItemsCollection != value)
                 {
+                    if (null != this.mItemsCollection)
+                    {
+                        this.mItemsCollection.CanClearItemsEvent -= new EventHandler<ValidateItemEventArgs>(this.OnCanClearItems);
+                        this.mItemsCollection.CanInsertItemEvent -= new EventHandler<ValidateItemEventArgs>(this.OnCanInsertItem);
+                        this.mItemsCollection.CanMoveItemEvent -= new EventHandler<ValidateItemEventArgs>(this.OnCanMoveItem);
+                        this.mItemsCollection.CanRemoveItemEvent -= new EventHandler<ValidateItemEventArgs>(this.OnCanRemoveItem);
+                        this.mItemsCollection.CanSetItemEvent -= new EventHandler<ValidateItemEventArgs>(this.OnCanSetItem);
+                        this.mItemsCollection.CollectionChanged -= this.Items_CollectionChanged;
+                    }
                     this.mItemsCollection = value;
+                    if (null != value)
+                    {
+                        value.CanClearItemsEvent += new EventHandler<ValidateItemEventArgs>(this.OnCanClearItems);
+                        value.CanInsertItemEvent += new EventHandler<ValidateItemEventArgs>(this.OnCanInsertItem);
+                        value.CanMoveItemEvent += new EventHandler<ValidateItemEventArgs>(this.OnCanMoveItem);
+                        value.CanRemoveItemEvent += new EventHandler<ValidateItemEventArgs>(this.OnCanRemoveItem);
+                        value.CanSetItemEvent += new EventHandler<ValidateItemEventArgs>(this.OnCanSetItem);
+                        value.CollectionChanged += this.Items_CollectionChanged;
+                    }
                     this.NotifyPropertyChanged(ItemsPropertyName);
                 }
             }
@@ -799,10 +823,12 @@ namespace EvnoTec.Windows.ToolBars
             {
                 if ((this.mCommandsCollection != value))
                 {
+                    this.mCommandsCollection.CollectionChanged -= this.Commands_CollectionChanged;
                     if (null != value)
                         this.mCommandsCollection = value;
                     else
                         this.mCommandsCollection = new RibbonItemCollection();
+                    this.mCommandsCollection.CollectionChanged += this.Commands_CollectionChanged;
                     this.NotifyPropertyChanged(CustomizeCommandsPropertyName);
                 }
             }

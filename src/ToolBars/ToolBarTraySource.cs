@@ -49,7 +49,7 @@ namespace EvnoTec.Windows.ToolBars
             {
                 if (this.mMaxToolBarCount != value)
                 {
-                    if (value < MinimumToolBarCount)
+                    if ((value != -1) && (value < MinimumToolBarCount))
                     {
                         throw new ArgumentException(string.Format("The maximum toolbar count cannot be less than the minimum toolbar count [{0}]", 
                                                                     MinimumToolBarCount));
@@ -84,8 +84,15 @@ namespace EvnoTec.Windows.ToolBars
         [InternalUseOnly]
         public ResizeStyle ResizeStyle
 	    {
-            get;
-            set;
+            get{return this.mResizeStyle;}
+            set
+            {
+                if (this.mResizeStyle != value)
+                {
+                    this.mResizeStyle = value;
+                    NotifyPropertyChanged(ResizeStylePropertyName);
+                }
+            }
         }
         #endregion
 
@@ -192,6 +199,7 @@ namespace EvnoTec.Windows.ToolBars
             if (this.Items.Find(newToolBar.Id) != null)
             {
                 HandleItemExistsException(newToolBar, e);
+                return;
             }
          
             if (MaximumToolBarCount != -1)
@@ -238,6 +246,7 @@ namespace EvnoTec.Windows.ToolBars
         private ToolBarSourceCollection mItemsCollection;
 		private int mMaxToolBarCount;
 		private int mMinToolBarCount;
+		private ResizeStyle mResizeStyle;
 
         [InternalUseOnly]
         public static readonly string MaximumToolBarCountPropertyName = "MaximumToolBarCount";
