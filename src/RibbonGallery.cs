@@ -76,6 +76,9 @@ namespace EvnoTec.Windows
             {
                 DisplayMode = gallery.DisplayMode;
                 IsItemTextVisible = gallery.IsItemTextVisible;
+                ItemHeight = gallery.ItemHeight;
+                ItemWidth = gallery.ItemWidth;
+                IsVirtualizing = gallery.IsVirtualizing;
                 CommandHandler = gallery.CommandHandler;
             }
         }

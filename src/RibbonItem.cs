@@ -613,9 +613,9 @@ namespace EvnoTec.Windows
             }
             set
             {
-                if (value != null && mItemKeyTip != value)
+                if (mItemKeyTip != value)
                 {
-                    mItemKeyTip = (value.Length <= 3) ? value : value.Substring(0, 3);
+                    mItemKeyTip = (value == null || value.Length <= 3) ? value : value.Substring(0, 3);
                     NotifyPropertyChanged(RibbonItem.KeyTipPropertyName);
                 }
             }
@@ -1013,9 +1013,9 @@ namespace EvnoTec.Windows
             this.Tag = source.Tag;
             this.ResizeStyle = source.ResizeStyle;
             this.Size = source.Size;
+            this.SupportedHostControls = source.SupportedHostControls;
             this.mIsAllowInToolBar = source.AllowInToolBar;
             this.mIsAllowInStatusBar = source.AllowInStatusBar;
-            this.SupportedHostControls = source.SupportedHostControls;
         }
         #endregion
 

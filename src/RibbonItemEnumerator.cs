@@ -121,6 +121,7 @@ namespace EvnoTec.Windows
         public void Reset()
         {
             mItemIndex = -1;
+            mSubPanelEnum = null;
         }
 
         object System.Collections.IEnumerator.Current

@@ -308,6 +308,9 @@ namespace EvnoTec.Windows
             this.IsVisible = source.IsVisible;
             this.IsCollapsed = source.IsCollapsed;
             this.ResizeStyle = source.ResizeStyle;
+            this.IsEnabled = source.IsEnabled;
+            this.IsAnonymous = source.IsAnonymous;
+            this.AnimationMode = source.AnimationMode;
         }
         #endregion
 

@@ -212,17 +212,14 @@ namespace EvnoTec.Windows
             get { return this.mSourceKeyTip; }
             set
             {
-                if (value != null)
+                if (this.mSourceKeyTip != value)
                 {
-                    if (this.mSourceKeyTip != value)
-                    {
-                        this.mSourceKeyTip = 
-                            value.Length <= 3
-                            ? value
-                            : value.Substring(0, 3);
+                    this.mSourceKeyTip = 
+                        value == null || value.Length <= 3
+                        ? value
+                        : value.Substring(0, 3);
 
-                        this.NotifyPropertyChanged(KeyTipPropertyName);
-                    }
+                    this.NotifyPropertyChanged(KeyTipPropertyName);
                 }
             }
         }

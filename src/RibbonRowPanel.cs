@@ -153,6 +153,7 @@ namespace EvnoTec.Windows
                     continue;
                 innerPanel.ItemsChanged -= SubRowPanel_ItemsChanged;
                 --mRowPanelNumber;
+                CheckOldItems(innerPanel.Items); // the sub row panels that CheckNewItems hooked inside it
             }
         }
 

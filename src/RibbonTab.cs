@@ -310,10 +310,10 @@ namespace EvnoTec.Windows
             get => mTabKeyTip;
             set
             {
-                if (value == null || mTabKeyTip == value)
+                if (mTabKeyTip == value)
                     return;
 
-                mTabKeyTip = value.Length <= 3 ? value : value.Substring(0, 3);
+                mTabKeyTip = value == null || value.Length <= 3 ? value : value.Substring(0, 3);
                 NotifyPropertyChanged(KeyTipPropertyName);
             }
         }
